@@ -28,7 +28,7 @@ public class AnimationAlerter : MonoBehaviour {
 	void Start() {
 		if (Application.loadedLevelName.Equals("Game") || Application.loadedLevelName.Equals("Bonus") || Application.loadedLevelName.Equals("Anims")) {
 
-			_timeBefore = _timeAfter = 0;
+			_timeBefore = _timeAfter = Time.realtimeSinceStartup;
 			gameFighterPivot =this.gameObject.transform.parent.gameObject;
 			// The parent pivot must carry an OpponentRef that points to the opposing fighter's
 			// pivot.
@@ -89,9 +89,9 @@ public class AnimationAlerter : MonoBehaviour {
 		if(childGO != null){
 			childGO.SetActive(true);
 			// The child is hidden again once the state has finished.
-			childGO.GetComponent<Animator>().PlayWithOptions(childName, () => {
+			StartCoroutine(childGO.GetComponent<Animator>().PlayWithOptions(childName, () => {
 				childGO.SetActive(false);
-			});
+			}));
 		}
 	}
 

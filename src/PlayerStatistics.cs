@@ -242,6 +242,7 @@ public class PlayerStatistics : MonoBehaviour {
 			break;
 
 		case "MatchesWonAgainstVinnie":
+			PlatformTools.Platform.IncrementAchievement(PlatformTools.Achievements.Kill100Vinnie);
 			break;
 		case "MatchesWonAgainstMoolk":
 			// The global count has already been increased above, so 1 means this is the first win
@@ -267,10 +268,8 @@ public class PlayerStatistics : MonoBehaviour {
 			break;
 
 		case "MatchesLostAgainstVinnie":
-			PlatformTools.Platform.IncrementAchievement(PlatformTools.Achievements.Kill100Vinnie);
 			break;
 		case "MatchesLostAgainstMoolk":
-			PlatformTools.Platform.IncrementAchievement(PlatformTools.Achievements.Kill100Moolk);
 			break;
 		case "MatchesLostAgainstDinnamite":
 			break;

@@ -1,0 +1,12 @@
+public class CharacterTypeToPrefab {
+
+	public enum CharacterType {
+		Vinnie,
+		Moolk,
+		Dinnamite,
+		Bonus,
+		Kassandra,
+		XRaptor,
+		Fightonator
+	}
+}

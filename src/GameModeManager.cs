@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class GameModeManager : MonoBehaviour {
+	public SelectCharacterAbstract CurrentSelectCharacterMode;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Variables : MonoBehaviour {
+	public int totalDamage;
+}
