@@ -20,8 +20,9 @@ public static class Scene {
 		new GameObject("Ads").AddComponent<AdsController>().OnInstertitialEnded = () => Debug.Log("The interstitial ended, the game goes on");
 
 		var store = new GameObject("StoreButton");
-		store.AddComponent<RemoveAdsStoreController>().LoadingPanel = Child(store, "LoadingPanel");
-		store.GetComponent<RemoveAdsStoreController>().LoadingPanel.SetActive(false);
+		var loadingPanel = Child(store, "LoadingPanel");
+		loadingPanel.SetActive(false);
+		store.AddComponent<RemoveAdsStoreController>().LoadingPanel = loadingPanel;
 		Tween(store, new Vector3(0, -100, 0), new Vector3(0, 0, 0));
 
 		new GameObject("Statistics").AddComponent<PlayerStatistics>();

@@ -10,7 +10,7 @@ namespace UnityEngine {
 	public class Object {
 		public string name;
 		internal bool destroyed;
-		static readonly List<KeyValuePair<GameObject, float>> dueDestroys = new List<KeyValuePair<GameObject, float>>();
+		internal static readonly List<KeyValuePair<GameObject, float>> dueDestroys = new List<KeyValuePair<GameObject, float>>();
 
 		public static GameObject Instantiate(GameObject original) {
 			return original.CopyTo(null, original.name + "(Clone)");
@@ -34,12 +34,10 @@ namespace UnityEngine {
 			return name;
 		}
 
-		internal static void DestroyDue(bool all) {
-			foreach (var due in dueDestroys.Where(d => all || d.Value <= Time.realtimeSinceStartup).ToList()) {
+		internal static void DestroyDue() {
+			foreach (var due in dueDestroys.Where(d => d.Value <= Time.realtimeSinceStartup).ToList()) {
 				dueDestroys.Remove(due);
-				if (!all) {
-					DestroyNow(due.Key);
-				}
+				DestroyNow(due.Key);
 			}
 		}
 
@@ -115,7 +113,7 @@ namespace UnityEngine {
 		/// </summary>
 		internal IEnumerable<GameObject> Self() {
 			yield return this;
-			foreach (var child in transform.children.ToList()) {
+			foreach (var child in transform.children) {
 				foreach (var go in child.gameObject.Self()) {
 					yield return go;
 				}
@@ -123,7 +121,7 @@ namespace UnityEngine {
 		}
 
 		internal static List<GameObject> All() {
-			return roots.ToList().SelectMany(r => r.Self()).ToList();
+			return roots.SelectMany(r => r.Self()).ToList();
 		}
 
 		internal GameObject CopyTo(Transform parent, string copyName) {
@@ -233,7 +231,7 @@ namespace UnityEngine {
 			foreach (var root in GameObject.roots.ToList()) {
 				Object.DestroyNow(root);
 			}
-			Object.DestroyDue(true);
+			Object.dueDestroys.Clear();
 			routines.Clear();
 			loadedLevelName = name;
 			SceneBuilder(name);
@@ -283,7 +281,7 @@ namespace UnityEngine {
 					animator.Advance();
 				}
 			}
-			Object.DestroyDue(false);
+			Object.DestroyDue();
 		}
 
 		internal static void Step(Routine r) {
