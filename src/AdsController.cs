@@ -63,6 +63,7 @@ public class AdsController : MonoBehaviour, IInterstitialAdListener, ISkippableV
 
 		if(showAdsPreference == 1 && ShowAdsOnScene == true
 		   && Application.internetReachability != NetworkReachability.NotReachable) {
+			alreadyShown = false;
 			StartCoroutine(AdTimeout());
 			// The counter resets only when a video is actually shown. If none is loaded, an
 			// interstitial is tried instead.

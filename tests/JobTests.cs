@@ -50,6 +50,8 @@ public class JobTests : SceneTest {
 		ads.ShowInterstitial();
 		Assert.Contains("Appodeal shows", output.ToString());
 		Assert.Equal(1, ended);
+		ads.ShowInterstitial();
+		Assert.Equal(2, ended);
 	}
 
 	[Fact]
