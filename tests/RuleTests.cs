@@ -25,9 +25,7 @@ public class RuleTests : SceneTest {
 		Assert.Contains("Character: Unknown Character", output.ToString());
 	}
 
-	string ShowAdInNewScene() {
-		Application.LoadLevel("Game");
-		Application.Run(0);
+	string ShowAd() {
 		output.GetStringBuilder().Clear();
 		Find<AdsController>("Ads").ShowInterstitial();
 		return output.ToString().Contains("Appodeal shows a video") ? "video" : "interstitial";
@@ -35,9 +33,9 @@ public class RuleTests : SceneTest {
 
 	[Fact]
 	public void AVideoComesAfterMoreThanTwoInterstitials() {
-		for (int i = 0; i < 4 && ShowAdInNewScene() != "video"; i++) {
+		for (int i = 0; i < 4 && ShowAd() != "video"; i++) {
 		}
-		var ads = Enumerable.Range(0, 4).Select(i => ShowAdInNewScene());
+		var ads = Enumerable.Range(0, 4).Select(i => ShowAd());
 		Assert.Equal(new[] { "interstitial", "interstitial", "interstitial", "video" }, ads);
 	}
 
