@@ -11,7 +11,7 @@ public class GenerateCubeTEST : MonoBehaviour {
 		for(int i = 0; i < 10; i++){
 			for(int j = 0; j < 10; j++){
 				for(int h = 0; h < 10; h++){
-					GameObject cube = (GameObject) Instantiate(cubePrefab, new Vector3(0,0,0), Quaternion.identity);
+					GameObject cube = Instantiate(cubePrefab, new Vector3(0,0,0), Quaternion.identity);
 					cube.transform.parent = this.transform;
 					cube.transform.localPosition =new Vector3(0.1f*i, 0.1f*j, 0.1f*h);
 				}
