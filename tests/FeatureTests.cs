@@ -40,7 +40,7 @@ public abstract class SceneTest : IDisposable {
 	}
 }
 
-public class JobTests : SceneTest {
+public class FeatureTests : SceneTest {
 
 	[Fact]
 	public void AnAdIsShownBetweenScenes() {
